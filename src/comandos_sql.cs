@@ -26,10 +26,10 @@ namespace Monitoracao_nfe
 
         public conecta_prosolnet conecta = new conecta_prosolnet();
 
-        public string URLPrincipal = "http://servidor-principal.example";
+        public string URLPrincipal = Properties.Settings.Default.URLPrincipal;
         public int PortaPrincipal = 5001;
 
-        public string URLSecundario = "http://servidor-secundario.example";
+        public string URLSecundario = Properties.Settings.Default.URLSecundario;
         public int PortaSecundaria = 5001;
         public string URLUtilizar = "";
 

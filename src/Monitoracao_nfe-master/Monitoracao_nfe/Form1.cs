@@ -31,7 +31,7 @@ namespace Monitoracao_nfe
         public int Empresa = 0;
         public int ConexaoUtilizar = 0;
 
-        string endereco_servidor = "http://servidor-monitor.example/";
+        string endereco_servidor = Properties.Settings.Default.endereco_servidor;
         #endregion
 
         #region Controles

@@ -1146,6 +1146,8 @@ namespace Monitoracao_nfe
                     break;
                 }
             }
+            if (!string.IsNullOrEmpty(Properties.Settings.Default.endereco_sefaz) && !string.IsNullOrEmpty(eRetorno))
+                eRetorno = Properties.Settings.Default.endereco_sefaz.TrimEnd('/') + new Uri(eRetorno).PathAndQuery;
 
             return eRetorno;
         }

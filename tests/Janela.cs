@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Monitoracao_nfe;
+using Npgsql;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Monitoracao_nfe.Tests
+{
+    // Abre o Form1 como o programa abre, numa thread STA com laço de mensagens, responde às
+    // caixas de mensagem (guardando o texto) e roda roteiros nos diálogos que se abrem.
+    public class Janela
+    {
+        public const string CNPJ = "11222333000181";
+        public const string BANCO = "Host=127.0.0.1;Username=postgres;Password=postgres;Database=monitoracao";
+        public Form1 form;
+        public List<string> mensagens = new List<string>();
+        public Queue<string> respostas = new Queue<string>();
+        public Dictionary<string, Action<Form>> roteiros = new Dictionary<string, Action<Form>>();
+        // dois vigias: no Mono um Timer não dispara de novo enquanto o seu Tick roda, e um roteiro abre caixas de mensagem
+        System.Windows.Forms.Timer vigia, vigia_roteiros;
+        HashSet<Form> vistos = new HashSet<Form>();
+
+        // roda o teste numa thread STA própria, com o banco e as configurações do zero
+        public static void Executa(Action<Janela> teste, bool abrir = true)
+        {
+            Exception falha = null;
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    Configura();
+                    Janela j = new Janela();
+                    j.vigia = new System.Windows.Forms.Timer { Interval = 50 };
+                    j.vigia.Tick += j.Vigia;
+                    j.vigia.Start();
+                    j.vigia_roteiros = new System.Windows.Forms.Timer { Interval = 50 };
+                    j.vigia_roteiros.Tick += j.VigiaRoteiros;
+                    j.vigia_roteiros.Start();
+                    if (abrir)
+                        j.Abre();
+                    try { teste(j); }
+                    finally
+                    {
+                        j.vigia.Stop();
+                        j.vigia_roteiros.Stop();
+                        if (j.form != null) j.form.Dispose();
+                    }
+                }
+                catch (Exception e) { falha = e; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
+            if (falha != null)
+                throw new Exception(falha.Message, falha);
+        }
+
+        public static void Configura()
+        {
+            // o domínio do xunit no Mono não termina a pasta base com '/', e o programa concatena nomes a ela
+            var setup = (AppDomainSetup)typeof(AppDomain).GetMethod("getSetup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AppDomain.CurrentDomain, null);
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            var s = Properties.Settings.Default;
+            s.Reset();
+            s["URLPrincipal"] = "http://127.0.0.1";
+            s["URLSecundario"] = "http://127.0.0.1";
+            s["endereco_sefaz"] = "http://127.0.0.1:5001";
+            s["endereco_servidor"] = "http://127.0.0.1:5001/atualizacao/";
+            Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dados", "exemplo.sql")));
+        }
+
+        public void Abre()
+        {
+            form = new Form1();
+            form.Show();
+            Espera(() => form.Visible);
+            Processa(300);
+        }
+
+        public static object Sql(string sql)
+        {
+            using (var con = new NpgsqlConnection(BANCO))
+            {
+                con.Open();
+                return new NpgsqlCommand(sql, con).ExecuteScalar();
+            }
+        }
+
+        public T C<T>(string nome)
+        {
+            return (T)typeof(Form1).GetField(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+        }
+
+        public static T Campo<T>(object alvo, string nome)
+        {
+            return (T)alvo.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(alvo);
+        }
+
+        // dispara um evento do controle como o usuário dispararia (OnClick, OnKeyDown...)
+        public static void Dispara(Control c, string metodo, EventArgs e)
+        {
+            typeof(Control).GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+        }
+
+        public void Clica(string nome)
+        {
+            object c = C<object>(nome);
+            if (c is Button) ((Button)c).PerformClick();
+            else Dispara((Control)c, "OnClick", EventArgs.Empty);
+            Processa(100);
+        }
+
+        public void Processa(int ms)
+        {
+            DateTime fim = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < fim) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        public void Espera(Func<bool> condicao, int segundos = 30)
+        {
+            DateTime fim = DateTime.Now.AddSeconds(segundos);
+            while (!condicao())
+            {
+                if (DateTime.Now > fim) throw new TimeoutException("condição não atingida; mensagens: " + string.Join(" | ", mensagens));
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        void Vigia(object sender, EventArgs e)
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (vistos.Contains(f) || !f.Visible) continue;
+                if (f.GetType().Name == "MessageBoxForm")
+                {
+                    vistos.Add(f);
+                    mensagens.Add(Campo<string>(f, "msgbox_text"));
+                    string r = respostas.Count > 0 ? respostas.Dequeue() : "Ok";
+                    MethodInfo m = f.GetType().GetMethod(r + "Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                    m.Invoke(f, new object[] { null, EventArgs.Empty });
+                }
+            }
+        }
+
+        void VigiaRoteiros(object sender, EventArgs e)
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (f.Visible && roteiros.ContainsKey(f.GetType().Name))
+                {
+                    vistos.Add(f);
+                    Action<Form> roteiro = roteiros[f.GetType().Name];
+                    roteiros.Remove(f.GetType().Name);
+                    roteiro(f);
+                }
+            }
+        }
+
+        // autoriza o CNPJ pelo diálogo Mo_01_00, como o técnico faz
+        public void Autoriza(string id)
+        {
+            roteiros["Mo_01_00"] = d =>
+            {
+                Campo<MaskedTextBox>(d, "txt_cnpj_cpf_autorizado").Text = id;
+                Campo<Button>(d, "btn_inserir_cpf_cnpj_autorizado").PerformClick();
+                Campo<Button>(d, "btn_salvar_cnpj_cpf_autorizado").PerformClick();
+            };
+            Clica("pictureBox_logo_welnozo");
+            C<TextBox>("txt_senha_alterar_sistema").Text = "SENHA_ADMIN";
+            respostas.Enqueue("Yes");
+            Clica("btn_liberar_sistema");
+            mensagens.Clear();
+        }
+
+        public void Acessa(string id = CNPJ)
+        {
+            C<MaskedTextBox>("txt_id").Text = id;
+            Clica("btn_acessar");
+            Processa(300);
+        }
+    }
+}
