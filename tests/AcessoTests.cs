@@ -13,7 +13,7 @@ namespace Monitoracao_nfe.Tests
             {
                 Assert.Equal("Monitoração NF-e", j.form.Text);
                 Assert.True(j.C<MaskedTextBox>("txt_id").Visible);
-                Assert.False(j.C<TabControl>("tabControl1").Visible);
+                Assert.Equal("", j.C<Label>("label_nome_empresa").Text);
             });
         }
 
@@ -56,6 +56,42 @@ namespace Monitoracao_nfe.Tests
                 }
                 j.Clica("pictureBox_fechar_panel_alterar_sistema");
                 Assert.True(j.C<TabControl>("tabControl1").Visible);
+            });
+        }
+    }
+}
+
+namespace Monitoracao_nfe.Tests
+{
+    public class AcessoEmpresaTests
+    {
+        [Fact]
+        public void J1_acessa_a_empresa_lista_notas_e_recibos()
+        {
+            Janela.Executa(j =>
+            {
+                Janela.Sql("INSERT INTO atividade_economica (empresa_id, nota, situacao, mensagem) VALUES (1, 90, 6, '351000000000099')");
+                j.Autoriza(Janela.CNPJ);
+                j.Acessa();
+                Assert.Empty(j.mensagens);
+                Assert.Equal("EMPRESA TESTE LTDA", j.C<Label>("label_nome_empresa").Text);
+                Assert.Equal("CNPJ: " + Janela.CNPJ, j.C<Label>("label_cnpj_empresa").Text);
+                Assert.Equal("HOMOLOGAÇÃO", j.C<Label>("label_ambiente").Text);
+                Assert.Equal("MANUAL", j.C<Label>("label_modo_ativado").Text);
+                Assert.Equal(System.Drawing.Color.FromArgb(0, 160, 0).ToArgb(), ((System.Drawing.Bitmap)j.C<PictureBox>("pictureBox_status").Image).GetPixel(8, 8).ToArgb());
+                var grid = j.C<DataGridView>("grid_transmissao");
+                Assert.Equal(new[] { "1", "2", "3", "4" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()));
+                Assert.Equal("1", grid.Rows[0].Cells[2].Value);
+                Assert.Equal("01/12/2026", grid.Rows[0].Cells[3].Value);
+                Assert.StartsWith("3526121122233300018155001000000001", grid.Rows[0].Cells[4].Value.ToString());
+                Assert.Equal("CLIENTE 1", grid.Rows[0].Cells[5].Value);
+                Assert.Contains("<Signature", grid.Rows[0].Cells[7].Value.ToString());
+                Assert.True(grid.Rows[0].Cells[6].Value.ToString() == "", grid.Rows[0].Cells[6].Value.ToString());
+                Assert.Contains("natOp", grid.Rows[2].Cells[6].Value.ToString());
+                Assert.Equal(System.Drawing.Color.Yellow, grid.Rows[2].DefaultCellStyle.BackColor);
+                Assert.Equal(System.Drawing.Color.Orange, grid.Rows[3].DefaultCellStyle.BackColor);
+                Assert.Equal("351000000000099", j.C<DataGridView>("grid_pendentes").Rows[0].Cells[0].Value);
+                Assert.Equal(Janela.CNPJ, Properties.Settings.Default.cnpj_cpf_entrada_automatica);
             });
         }
     }

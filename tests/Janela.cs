@@ -74,6 +74,9 @@ namespace Monitoracao_nfe.Tests
             s["URLSecundario"] = "http://127.0.0.1";
             s["endereco_sefaz"] = "http://127.0.0.1:5001";
             s["endereco_servidor"] = "http://127.0.0.1:5001/atualizacao/";
+            var loja = new System.Security.Cryptography.X509Certificates.X509Store("MY", System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
+            loja.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadOnly);
+            s.certificado_nfe = loja.Certificates.Cast<System.Security.Cryptography.X509Certificates.X509Certificate2>().First(c => c.Subject.Contains("EMPRESA TESTE LTDA")).Subject;
             Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dados", "exemplo.sql")));
         }
 

@@ -207,6 +207,8 @@ namespace Monitoracao_nfe
             this.tabPage_config.SuspendLayout();
             this.groupBox_tipo_envio.SuspendLayout();
             this.panel_tipo_transmissao.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.TransmissaoBindingSource)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PendentesBindingSource)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_logo_welnozo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_suporte)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_status)).BeginInit();
@@ -214,11 +216,6 @@ namespace Monitoracao_nfe
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_fechar_panel_alterar_sistema)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.grid_transmissao)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.grid_pendentes)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.dts)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.TableEnvio)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.TablePendentes)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.TransmissaoBindingSource)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.PendentesBindingSource)).BeginInit();
             this.SuspendLayout();
             // 
             // dts
@@ -705,7 +702,6 @@ namespace Monitoracao_nfe
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.SelectedIndex = 0;
             this.tabControl1.Size = new System.Drawing.Size(800, 410);
-            this.tabControl1.Visible = false;
             // 
             // tabPage_transmissao
             // 
@@ -1540,18 +1536,15 @@ namespace Monitoracao_nfe
             this.Text = "Monitoração NF-e";
             this.Shown += new System.EventHandler(this.Form1_Shown);
             this.Resize += new System.EventHandler(this.Form1_Resize);
-            ((System.ComponentModel.ISupportInitialize)(this.PendentesBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.TransmissaoBindingSource)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.TablePendentes)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.TableEnvio)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.dts)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.grid_pendentes)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.grid_transmissao)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox_fechar_panel_alterar_sistema)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox6)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox_status)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox_suporte)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PendentesBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_logo_welnozo)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox_suporte)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox_status)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox6)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox_fechar_panel_alterar_sistema)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.grid_transmissao)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.grid_pendentes)).EndInit();
             this.panel_tipo_transmissao.ResumeLayout(false);
             this.panel_tipo_transmissao.PerformLayout();
             this.groupBox_tipo_envio.ResumeLayout(false);

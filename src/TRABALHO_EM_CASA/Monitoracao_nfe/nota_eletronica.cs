@@ -965,18 +965,15 @@ namespace Monitoracao_nfe
 
             XmlTextReader xReader = new XmlTextReader(new StringReader(xml_));
             xReader.XmlResolver = null;
-            XmlValidatingReader xVReader = new XmlValidatingReader(xReader);
-            xVReader.XmlResolver = null;
+            // XmlValidatingReader com XmlSchemaCollection não valida no Mono: o mesmo esquema via XmlReaderSettings
+            XmlReaderSettings xSettings = new XmlReaderSettings();
+            xSettings.ValidationType = ValidationType.Schema;
 
             //Cria um esquemma de validacao utilizando o arquivo XML//
-            XmlSchemaCollection objXMLSchemaCollection = new XmlSchemaCollection();
+            xSettings.Schemas.Add("http://www.portalfiscal.inf.br/nfe", cRotaArqSchema);
 
-            objXMLSchemaCollection.Add("http://www.portalfiscal.inf.br/nfe", cRotaArqSchema);
-
-            //Adiciona o esquema ao XmlReader//
-            xVReader.Schemas.Add(objXMLSchemaCollection);
-
-            xVReader.ValidationEventHandler += new ValidationEventHandler(reader_ValidationEventHandler);
+            xSettings.ValidationEventHandler += new ValidationEventHandler(reader_ValidationEventHandler);
+            XmlReader xVReader = XmlReader.Create(xReader, xSettings);
 
             //Processa o arquivo XML//
             cErro = "";
