@@ -96,3 +96,55 @@ namespace Monitoracao_nfe.Tests
         }
     }
 }
+
+namespace Monitoracao_nfe.Tests
+{
+    public class SelecaoTests
+    {
+        [Fact]
+        public void J2_seleciona_so_as_notas_sem_critica_e_recusa_a_criticada()
+        {
+            Janela.Executa(j =>
+            {
+                j.Autoriza(Janela.CNPJ);
+                j.Acessa();
+                j.C<CheckBox>("checkBox_selecionar_todas").Checked = true;
+                var tabela = j.C<System.Data.DataTable>("TableEnvio");
+                Assert.Equal(new[] { true, true, false, true }, tabela.Rows.Cast<System.Data.DataRow>().Select(r => (bool)r["enviar"]));
+                var grid = j.C<DataGridView>("grid_transmissao");
+                grid.CurrentCell = grid.Rows[2].Cells[0];
+                typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 2) });
+                Assert.Equal(new[] { "Não é possível selecionar nota com críticas !!!" }, j.mensagens);
+                Assert.False((bool)tabela.Rows[2]["enviar"]);
+            });
+        }
+
+        [Fact]
+        public void J1_recusa_id_vazio_nao_autorizado_e_empresa_desconhecida()
+        {
+            Janela.Executa(j =>
+            {
+                j.Acessa("");
+                j.Acessa(Janela.CNPJ);
+                Assert.Equal(new[] { "ID não pode ser nulo !!!", "ID não autorizado !!!\n\nEntre em contato com a Welnozo !!!" }, j.mensagens);
+                j.Autoriza("52998224725");
+                j.Acessa("52998224725");
+                Assert.Equal(new[] { "Empresa não localizada !!!" }, j.mensagens);
+            });
+        }
+
+        [Fact]
+        public void J14_atualizar_le_a_empresa_de_novo()
+        {
+            Janela.Executa(j =>
+            {
+                j.Autoriza(Janela.CNPJ);
+                j.Acessa();
+                Janela.Sql("UPDATE atividade_economica SET nota = 5 WHERE nota = 4");
+                j.Clica("btn_refresh");
+                j.Processa(300);
+                Assert.Equal(new[] { "1", "2", "3", "5" }, j.C<DataGridView>("grid_transmissao").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()));
+            });
+        }
+    }
+}

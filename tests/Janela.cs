@@ -70,6 +70,9 @@ namespace Monitoracao_nfe.Tests
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             var s = Properties.Settings.Default;
             s.Reset();
+            s.cnpj_cpf_autorizado = s.cnpj_cpf_entrada_automatica = s.pendente_consulta = "";
+            s.fuso_horario = s.minutos_transmissao = 0;
+            s.transmissao_manual = true;
             s["URLPrincipal"] = "http://127.0.0.1";
             s["URLSecundario"] = "http://127.0.0.1";
             s["endereco_sefaz"] = "http://127.0.0.1:5001";
