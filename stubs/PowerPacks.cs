@@ -1,6 +1,7 @@
 // Stand-in: Microsoft.VisualBasic.PowerPacks (ShapeContainer, RectangleShape).
 // Nenhum registro de pacotes serve o PowerPacks; aqui ficam só os membros que o
 // designer e o código do programa usam, desenhando o contorno dos retângulos.
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -16,9 +17,22 @@ namespace Microsoft.VisualBasic.PowerPacks
             Shapes = new ShapeCollection(this);
         }
 
-        protected override void OnPaint(PaintEventArgs e)
+        // desenha no controle pai e fica sem tamanho: o Mono não recorta irmãos sobrepostos,
+        // e um contêiner por cima esconderia os controles
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
         {
-            base.OnPaint(e);
+            base.SetBoundsCore(x, y, 0, 0, specified);
+        }
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent != null)
+                Parent.Paint += Desenha;
+        }
+
+        private void Desenha(object sender, PaintEventArgs e)
+        {
             foreach (RectangleShape shape in Shapes)
                 if (shape.Visible)
                     using (Pen pen = new Pen(shape.BorderColor))
@@ -61,8 +75,8 @@ namespace Microsoft.VisualBasic.PowerPacks
             set
             {
                 visible = value;
-                if (Parent != null)
-                    Parent.Invalidate();
+                if (Parent != null && Parent.Parent != null)
+                    Parent.Parent.Invalidate();
             }
         }
     }
