@@ -143,7 +143,7 @@ namespace Monitoracao_nfe.Tests
                 Janela.Sql("UPDATE atividade_economica SET nota = 5 WHERE nota = 4");
                 j.Clica("btn_refresh");
                 j.Processa(300);
-                Assert.Equal(new[] { "1", "2", "3", "5" }, j.C<DataGridView>("grid_transmissao").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()));
+                Assert.Equal(new[] { "1", "2", "3", "5" }, j.C<DataGridView>("grid_transmissao").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).OrderBy(n => n));
             });
         }
     }

@@ -26,15 +26,29 @@ namespace Monitoracao_nfe.Tests
         System.Windows.Forms.Timer vigia, vigia_roteiros;
         HashSet<Form> vistos = new HashSet<Form>();
 
-        // roda o teste numa thread STA própria, com o banco e as configurações do zero
-        public static void Executa(Action<Janela> teste, bool abrir = true)
+        // todos os testes rodam numa só thread STA com laço de mensagens, como o programa: no Mono o
+        // contexto de sincronização do WinForms fica preso à primeira thread que o cria
+        static readonly System.Collections.Concurrent.BlockingCollection<Action> fila = new System.Collections.Concurrent.BlockingCollection<Action>();
+        static Thread thread_ui;
+
+        public static void Executa(Action<Janela> teste)
         {
+            if (thread_ui == null)
+            {
+                thread_ui = new Thread(() =>
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    foreach (Action a in fila.GetConsumingEnumerable()) a();
+                }) { IsBackground = true };
+                thread_ui.SetApartmentState(ApartmentState.STA);
+                thread_ui.Start();
+            }
             Exception falha = null;
-            Thread t = new Thread(() =>
+            ManualResetEvent fim = new ManualResetEvent(false);
+            fila.Add(() =>
             {
                 try
                 {
-                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     Configura();
                     Janela j = new Janela();
                     j.vigia = new System.Windows.Forms.Timer { Interval = 50 };
@@ -43,8 +57,7 @@ namespace Monitoracao_nfe.Tests
                     j.vigia_roteiros = new System.Windows.Forms.Timer { Interval = 50 };
                     j.vigia_roteiros.Tick += j.VigiaRoteiros;
                     j.vigia_roteiros.Start();
-                    if (abrir)
-                        j.Abre();
+                    j.Abre();
                     try { teste(j); }
                     finally
                     {
@@ -54,10 +67,9 @@ namespace Monitoracao_nfe.Tests
                     }
                 }
                 catch (Exception e) { falha = e; }
+                fim.Set();
             });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
+            fim.WaitOne();
             if (falha != null)
                 throw new Exception(falha.Message, falha);
         }
@@ -89,6 +101,19 @@ namespace Monitoracao_nfe.Tests
             form.Show();
             Espera(() => form.Visible);
             Processa(300);
+        }
+
+        // grava uma nota a transmitir (situacao 1) com chave de acesso válida; chave_errada troca o dígito verificador
+        public static void Nota(int n, int tpEmis = 1, bool chave_errada = false)
+        {
+            string chave = "352612" + CNPJ + "55001" + n.ToString("D9") + tpEmis + "1234567" + (n % 10);
+            int soma = 0, peso = 2;
+            for (int i = 42; i >= 0; i--) { soma += (chave[i] - '0') * peso; peso = peso == 9 ? 2 : peso + 1; }
+            chave += (11 - soma % 11 >= 10 ? 0 : 11 - soma % 11 + (chave_errada ? 1 : 0)) % 10;
+            string xml = "<NFe xmlns=\"http://www.portalfiscal.inf.br/nfe\"><infNFe Id=\"NFe" + chave + "\" versao=\"4.00\"><ide><cUF>35</cUF><natOp>VENDA</natOp><mod>55</mod><serie>1</serie>" +
+                "<nNF>" + n + "</nNF><dhEmi>2026-12-01T10:00:00-03:00</dhEmi><tpEmis>" + tpEmis + "</tpEmis><tpAmb>2</tpAmb></ide><emit><CNPJ>" + CNPJ + "</CNPJ><xNome>EMPRESA TESTE LTDA</xNome></emit>" +
+                "<dest><xNome>CLIENTE " + n + "</xNome></dest><det nItem=\"1\"><prod><cProd>P1</cProd><xProd>PRODUTO</xProd><qCom>1</qCom><vProd>1.00</vProd></prod></det><total><vNF>1.00</vNF></total></infNFe></NFe>";
+            Sql("INSERT INTO atividade_economica (empresa_id, nota, situacao, xml) VALUES (1, " + n + ", 1, '" + xml + "')");
         }
 
         public static object Sql(string sql)

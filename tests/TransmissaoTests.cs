@@ -6,6 +6,33 @@ namespace Monitoracao_nfe.Tests
 {
     public class TransmissaoTests
     {
+        // número de nota novo a cada execução: o stand-in da SEFAZ guarda as chaves que autorizou
+        static int numero = (int)(System.DateTime.Now.Ticks / 10000000 % 9000000) * 10 + 1000;
+
+        // transmite as notas selecionadas e espera o lote terminar (painel de carregamento fechado)
+        static void Transmite(Janela j, params int[] notas)
+        {
+            Seleciona(j, notas);
+            j.Clica("btn_transmitir_lote");
+            j.Espera(() => !j.C<Panel>("panel_carregando").Visible, 60);
+        }
+
+        [Fact]
+        public void J3_uma_nota_autorizada_na_hora()
+        {
+            Janela.Executa(j =>
+            {
+                int a = numero++;
+                Janela.Nota(a);
+                j.Autoriza(Janela.CNPJ);
+                j.Acessa();
+                Transmite(j, a);
+                Assert.Equal(2, System.Convert.ToInt32(Janela.Sql("SELECT situacao FROM atividade_economica WHERE nota = " + a)));
+                Assert.Contains("<protNFe", (string)Janela.Sql("SELECT xml FROM atividade_economica WHERE nota = " + a));
+                Assert.NotNull(Janela.Sql("SELECT data_hora_autorizacao FROM atividade_economica WHERE nota = " + a + " AND mensagem LIKE '35%'"));
+            });
+        }
+
         static void Seleciona(Janela j, params int[] notas)
         {
             foreach (System.Data.DataRow r in j.C<System.Data.DataTable>("TableEnvio").Rows)
