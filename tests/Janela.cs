@@ -104,7 +104,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         // grava uma nota a transmitir (situacao 1) com chave de acesso válida; chave_errada troca o dígito verificador
-        public static void Nota(int n, int tpEmis = 1, bool chave_errada = false)
+        public static string Nota(int n, int tpEmis = 1, bool chave_errada = false)
         {
             string chave = "352612" + CNPJ + "55001" + n.ToString("D9") + tpEmis + "1234567" + (n % 10);
             int soma = 0, peso = 2;
@@ -114,6 +114,7 @@ namespace Monitoracao_nfe.Tests
                 "<nNF>" + n + "</nNF><dhEmi>2026-12-01T10:00:00-03:00</dhEmi><tpEmis>" + tpEmis + "</tpEmis><tpAmb>2</tpAmb></ide><emit><CNPJ>" + CNPJ + "</CNPJ><xNome>EMPRESA TESTE LTDA</xNome></emit>" +
                 "<dest><xNome>CLIENTE " + n + "</xNome></dest><det nItem=\"1\"><prod><cProd>P1</cProd><xProd>PRODUTO</xProd><qCom>1</qCom><vProd>1.00</vProd></prod></det><total><vNF>1.00</vNF></total></infNFe></NFe>";
             Sql("INSERT INTO atividade_economica (empresa_id, nota, situacao, xml) VALUES (1, " + n + ", 1, '" + xml + "')");
+            return xml;
         }
 
         public static object Sql(string sql)

@@ -33,6 +33,71 @@ namespace Monitoracao_nfe.Tests
             });
         }
 
+        static int Situacao(int nota)
+        {
+            return System.Convert.ToInt32(Janela.Sql("SELECT situacao FROM atividade_economica WHERE nota = " + nota));
+        }
+
+        static string Mensagem(int nota)
+        {
+            return (string)Janela.Sql("SELECT mensagem FROM atividade_economica WHERE nota = " + nota);
+        }
+
+        [Fact]
+        public void J3_lote_com_recibo_rejeicao_e_duplicidade()
+        {
+            Janela.Executa(j =>
+            {
+                int a = numero++, b = numero++, c = numero++;
+                string xml_a = Janela.Nota(a);
+                Janela.Nota(b);
+                Janela.Nota(c, 1, true);
+                j.Autoriza(Janela.CNPJ);
+                j.Acessa();
+                Transmite(j, a);
+                string protocolo_a = (string)Janela.Sql("SELECT substring(xml from '<nProt>([0-9]+)</nProt>') FROM atividade_economica WHERE nota = " + a);
+                Janela.Sql("UPDATE atividade_economica SET situacao = 1, xml = '" + xml_a + "' WHERE nota = " + a);
+                j.Clica("btn_refresh");
+                Transmite(j, a, b, c);
+                Assert.Equal(6, Situacao(a));
+                Assert.Equal(protocolo_a, Mensagem(a));
+                Assert.Equal(2, Situacao(b));
+                Assert.Equal(7, Situacao(c));
+                Assert.Contains("Erro na Chave de Acesso", Mensagem(c));
+            });
+        }
+
+        [Fact]
+        public void J4_consulta_recibo_pendente()
+        {
+            Janela.Executa(j =>
+            {
+                int a = numero++, b = numero++;
+                string xml_a = Janela.Nota(a), xml_b = Janela.Nota(b);
+                j.Autoriza(Janela.CNPJ);
+                j.Acessa();
+                // o lote foi recebido pela SEFAZ mas a consulta do recibo não chegou a ser feita
+                nota_eletronica nf_e = j.C<nota_eletronica>("nf_e");
+                nf_e.Recepcao(j.form.AssinaXML(xml_a) + j.form.AssinaXML(xml_b), 1);
+                string recibo = System.Text.RegularExpressions.Regex.Match(nf_e.vStrXmlRetorno, "<nRec>([0-9]+)</nRec>").Groups[1].Value;
+                Janela.Sql("UPDATE atividade_economica SET situacao = 6, mensagem = '" + recibo + "' WHERE nota IN (" + a + "," + b + ")");
+                Janela.Sql("INSERT INTO atividade_economica (empresa_id, nota, situacao, mensagem) VALUES (1, 91, 6, '359999999999999')");
+                j.Clica("btn_refresh");
+                var grid = j.C<DataGridView>("grid_pendentes");
+                var clique = typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                int linha = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == recibo).Index;
+                grid.CurrentCell = grid.Rows[linha].Cells[0];
+                clique.Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, linha) });
+                Assert.Equal(2, Situacao(a));
+                Assert.Equal(2, Situacao(b));
+                j.mensagens.Clear();
+                linha = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "359999999999999").Index;
+                grid.CurrentCell = grid.Rows[linha].Cells[0];
+                clique.Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, linha) });
+                Assert.Equal("Lote não localizado", j.mensagens[0]);
+            });
+        }
+
         static void Seleciona(Janela j, params int[] notas)
         {
             foreach (System.Data.DataRow r in j.C<System.Data.DataTable>("TableEnvio").Rows)
