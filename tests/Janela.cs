@@ -139,7 +139,7 @@ namespace Monitoracao_nfe.Tests
         // dispara um evento do controle como o usuário dispararia (OnClick, OnKeyDown...)
         public static void Dispara(Control c, string metodo, EventArgs e)
         {
-            typeof(Control).GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+            c.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
         }
 
         public void Clica(string nome)
