@@ -112,8 +112,14 @@ namespace Monitoracao_nfe.Tests
                 var tabela = j.C<System.Data.DataTable>("TableEnvio");
                 Assert.Equal(new[] { true, true, false, true }, tabela.Rows.Cast<System.Data.DataRow>().Select(r => (bool)r["enviar"]));
                 var grid = j.C<DataGridView>("grid_transmissao");
+                j.C<CheckBox>("checkBox_selecionar_todas").Checked = false;
+                // o clique marca a caixa da nota criticada (edição em curso) e dispara CellContentClick
                 grid.CurrentCell = grid.Rows[2].Cells[0];
+                grid.BeginEdit(false);
+                ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
+                grid.NotifyCurrentCellDirty(true);
                 typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 2) });
+                grid.CurrentCell = grid.Rows[0].Cells[0];
                 Assert.Equal(new[] { "Não é possível selecionar nota com críticas !!!" }, j.mensagens);
                 Assert.False((bool)tabela.Rows[2]["enviar"]);
             });

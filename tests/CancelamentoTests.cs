@@ -109,6 +109,8 @@ namespace Monitoracao_nfe.Tests
                 Cancela(j, a);
                 Assert.Contains("-02:00</dhEvento>", (string)Janela.Sql("SELECT xml_cancelado FROM atividade_economica WHERE nota = " + a));
                 j.form.Dispose();
+                Properties.Settings.Default.Reload();
+                Janela.Enderecos();
                 j.Abre();
                 j.Acessa();
                 Assert.Equal(1, j.C<ComboBox>("comboBox_fuso_horario").SelectedIndex);

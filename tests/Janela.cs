@@ -85,14 +85,21 @@ namespace Monitoracao_nfe.Tests
             s.cnpj_cpf_autorizado = s.cnpj_cpf_entrada_automatica = s.pendente_consulta = "";
             s.fuso_horario = s.minutos_transmissao = 0;
             s.transmissao_manual = true;
-            s["URLPrincipal"] = "http://127.0.0.1";
-            s["URLSecundario"] = "http://127.0.0.1";
-            s["endereco_sefaz"] = "http://127.0.0.1:5001";
-            s["endereco_servidor"] = "http://127.0.0.1:5001/atualizacao/";
+            Enderecos();
             var loja = new System.Security.Cryptography.X509Certificates.X509Store("MY", System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
             loja.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadOnly);
             s.certificado_nfe = loja.Certificates.Cast<System.Security.Cryptography.X509Certificates.X509Certificate2>().First(c => c.Subject.Contains("EMPRESA TESTE LTDA")).Subject;
             Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dados", "exemplo.sql")));
+        }
+
+        // aponta as configurações de aplicação para os stand-ins desta máquina
+        public static void Enderecos()
+        {
+            var s = Properties.Settings.Default;
+            s["URLPrincipal"] = "http://127.0.0.1";
+            s["URLSecundario"] = "http://127.0.0.1";
+            s["endereco_sefaz"] = "http://127.0.0.1:5001";
+            s["endereco_servidor"] = "http://127.0.0.1:5001/atualizacao/";
         }
 
         public void Abre()

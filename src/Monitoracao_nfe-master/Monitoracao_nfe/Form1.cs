@@ -645,6 +645,7 @@ namespace Monitoracao_nfe
                     if (!string.IsNullOrEmpty(((DataRowView)TransmissaoBindingSource.Current)["informacao"].ToString().Trim()))
                     {
                         MessageBox.Show("Não é possível selecionar nota com críticas !!!", "Sucesso !!!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        grid_transmissao.CancelEdit(); // desfaz a marca que o clique pôs na célula, senão ela volta à linha ao sair da célula
                         ((DataRowView)TransmissaoBindingSource.Current)["enviar"] = false;
                         TransmissaoBindingSource.EndEdit();
                     }

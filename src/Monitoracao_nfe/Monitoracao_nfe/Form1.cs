@@ -46,6 +46,7 @@ namespace Monitoracao_nfe
                 {
                     Mo_01_00 ag = new Mo_01_00();
                     ag.ShowDialog();
+                    ag.Dispose(); // sem isso o finalizador do Mono descarta o diálogo fora da thread da interface e derruba o programa
                 }
             }
             else
