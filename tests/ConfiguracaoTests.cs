@@ -63,6 +63,7 @@ namespace Monitoracao_nfe.Tests
                 Assert.StartsWith("1:5", j.C<Label>("label_tempo_restante").Text);
 
                 typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { System.EventArgs.Empty });
+                j.Espera(() => System.Convert.ToInt32(Janela.Sql("SELECT situacao FROM atividade_economica WHERE nota = " + a)) != 1, 60);
                 j.Espera(() => !j.C<System.ComponentModel.BackgroundWorker>("backgroundWorker1").IsBusy && !j.C<Panel>("panel_carregando").Visible, 60);
                 Assert.Equal(2, System.Convert.ToInt32(Janela.Sql("SELECT situacao FROM atividade_economica WHERE nota = " + a)));
 

@@ -61,6 +61,8 @@ namespace Monitoracao_nfe.Tests
                     try { teste(j); }
                     finally
                     {
+                        // a verificação de atualização de uma janela não pode correr junto com a da próxima
+                        if (j.form != null) j.Espera(() => !j.C<System.ComponentModel.BackgroundWorker>("backgroundWorker_update").IsBusy, 60);
                         j.vigia.Stop();
                         j.vigia_roteiros.Stop();
                         if (j.form != null) j.form.Dispose();
@@ -116,7 +118,8 @@ namespace Monitoracao_nfe.Tests
             string chave = "352612" + CNPJ + "55001" + n.ToString("D9") + tpEmis + "1234567" + (n % 10);
             int soma = 0, peso = 2;
             for (int i = 42; i >= 0; i--) { soma += (chave[i] - '0') * peso; peso = peso == 9 ? 2 : peso + 1; }
-            chave += (11 - soma % 11 >= 10 ? 0 : 11 - soma % 11 + (chave_errada ? 1 : 0)) % 10;
+            int dv = 11 - soma % 11 >= 10 ? 0 : 11 - soma % 11;
+            chave += chave_errada ? (dv + 1) % 10 : dv;
             string xml = "<NFe xmlns=\"http://www.portalfiscal.inf.br/nfe\"><infNFe Id=\"NFe" + chave + "\" versao=\"4.00\"><ide><cUF>35</cUF><natOp>VENDA</natOp><mod>55</mod><serie>1</serie>" +
                 "<nNF>" + n + "</nNF><dhEmi>2026-12-01T10:00:00-03:00</dhEmi><tpEmis>" + tpEmis + "</tpEmis><tpAmb>2</tpAmb></ide><emit><CNPJ>" + CNPJ + "</CNPJ><xNome>EMPRESA TESTE LTDA</xNome></emit>" +
                 "<dest><xNome>CLIENTE " + n + "</xNome></dest><det nItem=\"1\"><prod><cProd>P1</cProd><xProd>PRODUTO</xProd><qCom>1</qCom><vProd>1.00</vProd></prod></det><total><vNF>1.00</vNF></total></infNFe></NFe>";
