@@ -32,6 +32,26 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
+        public void J13_minimizar_esconde_e_o_clique_no_icone_da_bandeja_mostra()
+        {
+            // minimizar pede um gerenciador de janelas; o openbox entra só neste teste
+            var wm = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("openbox") { UseShellExecute = false, RedirectStandardError = true });
+            try
+            {
+                Janela.Executa(j =>
+                {
+                    j.Processa(1500);
+                    j.form.WindowState = FormWindowState.Minimized;
+                    j.Espera(() => !j.form.Visible, 10);
+                    typeof(NotifyIcon).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(j.C<NotifyIcon>("notifyIcon1"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                    j.Espera(() => j.form.Visible && j.form.WindowState == FormWindowState.Normal, 10);
+                });
+            }
+            finally { wm.Kill(); wm.WaitForExit(); }
+        }
+
+        [Fact]
         public void J9_modo_automatico_salva_minutos_conta_e_transmite_no_tick()
         {
             Janela.Executa(j =>

@@ -11,6 +11,7 @@ namespace Monitoracao_nfe
             if (disposing && (components != null))
             {
                 components.Dispose();
+                notifyIcon1.Dispose(); // Mono: NotifyIcon(IContainer) não entra no container e sairia da bandeja só no finalizador
             }
             base.Dispose(disposing);
         }

@@ -67,6 +67,8 @@ namespace Monitoracao_nfe
         {
             if (WindowState == FormWindowState.Minimized)
                 Hide();
+            else if (!Visible && IsHandleCreated) // Mono: volta a Normal só depois do Show() do ícone
+                Show();
         }
 
         private void notifyIcon1_MouseClick(object sender, MouseEventArgs e)
