@@ -72,15 +72,20 @@ namespace Monitoracao_nfe.Tests
         {
             Janela.Executa(j =>
             {
-                int a = numero++, b = numero++;
-                string xml_a = Janela.Nota(a), xml_b = Janela.Nota(b);
+                int a = numero++, b = numero++, c = numero++, d = numero++;
+                string xml_a = Janela.Nota(a);
+                Janela.Nota(b);
+                Janela.Nota(c);
+                Janela.Nota(d);
                 j.Autoriza(Janela.CNPJ);
                 j.Acessa();
-                // o lote foi recebido pela SEFAZ mas a consulta do recibo não chegou a ser feita
-                nota_eletronica nf_e = j.C<nota_eletronica>("nf_e");
-                nf_e.Recepcao(j.form.AssinaXML(xml_a) + j.form.AssinaXML(xml_b), 1);
-                string recibo = System.Text.RegularExpressions.Regex.Match(nf_e.vStrXmlRetorno, "<nRec>([0-9]+)</nRec>").Groups[1].Value;
-                Janela.Sql("UPDATE atividade_economica SET situacao = 6, mensagem = '" + recibo + "' WHERE nota IN (" + a + "," + b + ")");
+                Transmite(j, a, b, c);
+                // a nota a volta a 1 (restauração da base) e vai de novo num lote com d: duplicidade com o recibo antigo
+                Janela.Sql("UPDATE atividade_economica SET situacao = 1, xml = '" + xml_a + "' WHERE nota = " + a);
+                j.Clica("btn_refresh");
+                Transmite(j, a, d);
+                Assert.Equal(6, Situacao(a));
+                string recibo = Mensagem(a);
                 Janela.Sql("INSERT INTO atividade_economica (empresa_id, nota, situacao, mensagem) VALUES (1, 91, 6, '359999999999999')");
                 j.Clica("btn_refresh");
                 var grid = j.C<DataGridView>("grid_pendentes");
@@ -88,8 +93,9 @@ namespace Monitoracao_nfe.Tests
                 int linha = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == recibo).Index;
                 grid.CurrentCell = grid.Rows[linha].Cells[0];
                 clique.Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, linha) });
-                Assert.Equal(2, Situacao(a));
-                Assert.Equal(2, Situacao(b));
+                Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { a, b, c, d }.Select(Situacao));
+                Assert.Contains("<nfeProc", (string)Janela.Sql("SELECT xml FROM atividade_economica WHERE nota = " + a));
+                Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[0].Value == recibo);
                 j.mensagens.Clear();
                 linha = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "359999999999999").Index;
                 grid.CurrentCell = grid.Rows[linha].Cells[0];

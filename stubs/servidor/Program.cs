@@ -27,9 +27,9 @@ namespace servidor
         static string conexao = Environment.GetEnvironmentVariable("MONITORACAO_PG") ?? "Host=127.0.0.1;Username=postgres;Password=postgres;Database=monitoracao";
         static string pasta_atualizacao;
         static readonly object trava = new object();
-        // estado da SEFAZ: notas autorizadas (chave), lotes por recibo, faixas inutilizadas
+        // estado da SEFAZ: notas autorizadas (chave), resultados (protNFe) dos lotes por recibo
         static Dictionary<string, Autorizada> autorizadas = new Dictionary<string, Autorizada>();
-        static Dictionary<string, List<XmlElement>> lotes = new Dictionary<string, List<XmlElement>>();
+        static Dictionary<string, string> lotes = new Dictionary<string, string>();
         static long sequencia = DateTime.Now.Ticks % 1000000;
 
         class Autorizada { public string nProt, nRec; public bool cancelada; }
@@ -156,7 +156,7 @@ namespace servidor
             return l.Count == 0 ? "" : l[0].InnerText;
         }
 
-        static string Agora() { return DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss") + "-03:00"; }
+        static string Agora() { return DateTime.UtcNow.AddHours(-3).ToString("yyyy-MM-ddTHH:mm:ss") + "-03:00"; } // hora de Brasília, qualquer que seja o fuso da máquina
         static string NovoNumero(string uf) { return uf.PadLeft(2, '0').Substring(0, 2) + (++sequencia).ToString().PadLeft(13, '0'); }
 
         static string Status(XmlElement msg)
@@ -193,8 +193,10 @@ namespace servidor
             string cabeca = "<retEnviNFe versao=\"4.00\" xmlns=\"" + NFE + "\"><tpAmb>" + tpAmb + "</tpAmb><verAplic>STUB-4.00</verAplic>";
             if (Texto(envi, "indSinc") == "1" && notas.Count == 1)
                 return cabeca + "<cStat>104</cStat><xMotivo>Lote processado</xMotivo><cUF>" + uf + "</cUF><dhRecbto>" + Agora() + "</dhRecbto>" + Protocolo(notas[0], null) + "</retEnviNFe>";
-            string recibo = NovoNumero(uf);
-            lotes[recibo] = notas;
+            string recibo = NovoNumero(uf), prots = "";
+            foreach (XmlElement nota in notas) // o lote é processado uma vez, ao ser recebido; cada consulta do recibo repete estes resultados
+                prots += Protocolo(nota, recibo);
+            lotes[recibo] = prots;
             return cabeca + "<cStat>103</cStat><xMotivo>Lote recebido com sucesso</xMotivo><cUF>" + uf + "</cUF><dhRecbto>" + Agora() + "</dhRecbto>" +
                    "<infRec><nRec>" + recibo + "</nRec><tMed>1</tMed></infRec></retEnviNFe>";
         }
@@ -202,13 +204,10 @@ namespace servidor
         static string Recibo(string recibo, string tpAmb)
         {
             string cabeca = "<retConsReciNFe versao=\"4.00\" xmlns=\"" + NFE + "\"><tpAmb>" + tpAmb + "</tpAmb><verAplic>STUB-4.00</verAplic><nRec>" + recibo + "</nRec>";
-            List<XmlElement> notas;
-            if (!lotes.TryGetValue(recibo, out notas))
+            string prots;
+            if (!lotes.TryGetValue(recibo, out prots))
                 return cabeca + "<cStat>106</cStat><xMotivo>Lote não localizado</xMotivo><cUF>35</cUF><dhRecbto>" + Agora() + "</dhRecbto></retConsReciNFe>";
-            string prots = "";
-            foreach (XmlElement nota in notas)
-                prots += Protocolo(nota, recibo);
-            return cabeca + "<cStat>104</cStat><xMotivo>Lote processado</xMotivo><cUF>" + Texto(notas[0], "cUF") + "</cUF><dhRecbto>" + Agora() + "</dhRecbto>" + prots + "</retConsReciNFe>";
+            return cabeca + "<cStat>104</cStat><xMotivo>Lote processado</xMotivo><cUF>" + recibo.Substring(0, 2) + "</cUF><dhRecbto>" + Agora() + "</dhRecbto>" + prots + "</retConsReciNFe>";
         }
 
         // protNFe de uma nota: 100 autorizada, 297 assinatura, 502 chave, 204 duplicidade
