@@ -78,9 +78,10 @@ namespace Monitoracao_nfe.Tests
 
         public static void Configura()
         {
-            // o domínio do xunit no Mono não termina a pasta base com '/', e o programa concatena nomes a ela
+            // sem domínio próprio (xunit.runner.json: no Mono o fim da execução às vezes travava ao descarregá-lo),
+            // a pasta base é a do testhost; o programa concatena nomes à pasta base, que deve terminar em '/'
             var setup = (AppDomainSetup)typeof(AppDomain).GetMethod("getSetup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AppDomain.CurrentDomain, null);
-            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+            setup.ApplicationBase = System.IO.Path.GetDirectoryName(typeof(Janela).Assembly.Location) + "/";
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             var s = Properties.Settings.Default;
             s.Reset();
