@@ -122,6 +122,10 @@ namespace Monitoracao_nfe
                             URLUtilizar = URLSecundario + ":" + PortaSecundaria.ToString();
                             Form1.frmPrinc.ConexaoUtilizar = 2;
                         }
+                        else
+                        {
+                            throw new SocketException();
+                        }
                     }
                     catch(SocketException exa)
                     {
@@ -482,7 +486,7 @@ namespace Monitoracao_nfe
             }
             catch (Exception ex)
             {
-                return null;
+                throw;
             }
         }
 

@@ -70,7 +70,7 @@ namespace Monitoracao_nfe.Tests
                 j.Espera(() => !j.C<System.ComponentModel.BackgroundWorker>("backgroundWorker2").IsBusy && !j.C<Panel>("panel_carregando").Visible, 60);
                 Assert.Equal(3, Situacao(a));
                 string proc = (string)Janela.Sql("SELECT xml_cancelado FROM atividade_economica WHERE nota = " + a);
-                Assert.StartsWith("<?xml version=\"1.0\" encoding=\"UTF-8\"?><ProcEventoNFe", proc);
+                Assert.StartsWith("<?xml version=\"1.0\" encoding=\"UTF-8\"?><procEventoNFe", proc);
                 Assert.Contains("-03:00</dhEvento>", proc);
                 Assert.Equal("Nota emitida com erro de valor", (string)Janela.Sql("SELECT mensagem FROM atividade_economica WHERE nota = " + a));
                 Assert.Equal("Evento registrado e vinculado a NF-e", j.mensagens.Last());

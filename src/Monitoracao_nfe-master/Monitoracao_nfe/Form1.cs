@@ -217,7 +217,8 @@ namespace Monitoracao_nfe
         {
             try
             {
-                System.IO.Directory.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"atualizacao\"));
+                if (System.IO.Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"atualizacao\")))
+                    System.IO.Directory.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"atualizacao\"), true);
                 System.IO.Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"atualizacao\"));
             }
             catch

@@ -110,7 +110,11 @@ namespace Monitoracao_nfe
                 if (sit == false)
                     MessageBox.Show("A situação da nota " + nota_.ToString().Trim() + " foi alterada !!!\n\nClique no botão atualizar !!!", "Aviso !!!", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                sit = false;
+                MessageBox.Show("Não foi possível verificar a situação da nota " + nota_.ToString().Trim() + " !!!\n\n[Erro]\n" + ex.Message, "Erro !!!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             return sit;
         }
         #endregion
@@ -578,7 +582,7 @@ namespace Monitoracao_nfe
                 else
                 {
                     pictureBox_status.Image = imageList1.Images[1];
-                    MessageBox.Show("Problemas ao verificar status com a SEFAZ !!!\n\n[Erro]\n" + nf_e.ErroRetorno, "Erro !!!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show("Problemas ao verificar status com a SEFAZ !!!\n\n[Erro]\n" + envio, "Erro !!!", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
             return ret;

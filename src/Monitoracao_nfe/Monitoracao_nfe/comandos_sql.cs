@@ -20,7 +20,7 @@ public class comandos_sql
     
         public DataSet RetornaDataSet(String str_)
         {
-            con = new NpgsqlConnection(connectionString);
+            NpgsqlConnection con = new NpgsqlConnection(connectionString);
             NpgsqlCommand con_selecao = new NpgsqlCommand();
             try
             {
@@ -56,7 +56,7 @@ public class comandos_sql
 
         public Int64 RetornaScalar(String str_)
         {
-            con = new NpgsqlConnection(connectionString);
+            NpgsqlConnection con = new NpgsqlConnection(connectionString);
 
             try
             {
@@ -91,7 +91,7 @@ public class comandos_sql
     
         public Int64 RetornaUpdate(String str_)
         {
-            con = new NpgsqlConnection(connectionString);
+            NpgsqlConnection con = new NpgsqlConnection(connectionString);
                 
             try
             {

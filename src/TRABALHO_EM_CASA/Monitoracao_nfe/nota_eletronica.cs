@@ -825,10 +825,10 @@ namespace Monitoracao_nfe
                     string protEvento = xdoc.DocumentElement.ChildNodes[6].OuterXml;
 
                     arquivo_digital = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
-                    arquivo_digital += "<ProcEventoNFe xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"1.00\">";
+                    arquivo_digital += "<procEventoNFe xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"1.00\">";
                     arquivo_digital += xml_evento;
                     arquivo_digital += protEvento;
-                    arquivo_digital += "</ProcEventoNFe>";
+                    arquivo_digital += "</procEventoNFe>";
 
                     xMotivo = ds.Tables["infEvento"].Rows[0]["xMotivo"].ToString().Trim();
                 }
@@ -995,7 +995,7 @@ namespace Monitoracao_nfe
         private string cErro;
         void reader_ValidationEventHandler(object sender, ValidationEventArgs e)
         {
-            cErro = "Linha: " + e.Exception.LineNumber.ToString() + " Coluna: " + e.Exception.LinePosition.ToString() + " Erro: " + e.Exception.Message + "\r\n";
+            cErro += "Linha: " + e.Exception.LineNumber.ToString() + " Coluna: " + e.Exception.LinePosition.ToString() + " Erro: " + e.Exception.Message + "\r\n";
         }
 
         public void TipoArquivoXML(string xml_)

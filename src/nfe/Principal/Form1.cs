@@ -344,8 +344,8 @@ namespace Monitoracao_nfe {
                     }
                 }
 
-            } catch {
-                MessageBox.Show(str_erro, "Erro !!!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            } catch (Exception ex) {
+                MessageBox.Show(str_erro ?? ex.Message, "Erro !!!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         private void retorno_inutilizacao(DataTable dtsIntervalo) {
@@ -429,12 +429,15 @@ namespace Monitoracao_nfe {
                 webClient.DownloadFile(endereco, filePath + "\\" + fileName);
             } catch (System.Exception ex) {
                 MessageBox.Show(ex.ToString());
+                throw; // sem o arquivo baixado, não segue para a descompactação
             }
         }
         private void descompacta(String path_arquivo, String fileName) {
+            FileStream fs = null, fs2 = null;
+            GZipStream gs = null;
             try {
-                FileStream fs = File.OpenRead(path_arquivo + fileName);
-                GZipStream gs = new GZipStream(fs, CompressionMode.Decompress, true);
+                fs = File.OpenRead(path_arquivo + fileName);
+                gs = new GZipStream(fs, CompressionMode.Decompress, true);
                 byte[] buffer = new byte[readAllBytesFromStream(gs)];
 
 
@@ -450,7 +453,7 @@ namespace Monitoracao_nfe {
                     lidos += len;
                 }
 
-                FileStream fs2 = File.Create(path_arquivo + fileName.Replace(".ZIP","").Replace(".zip",""), buffer.Length);
+                fs2 = File.Create(path_arquivo + fileName.Replace(".ZIP","").Replace(".zip",""), buffer.Length);
                 fs2.Write(buffer, 0, buffer.Length);
 
                 fs2.Close();
@@ -462,12 +465,16 @@ namespace Monitoracao_nfe {
                     MessageBox.Show("Verificação de atualização verificado com sucesso !!!\n\nNa próxima vez em que entrar no sistema ele será atualizado !!!", "Aviso !!!", MessageBoxButtons.OK, MessageBoxIcon.Information);
             } catch (Exception er) {
                 MessageBox.Show(er.Message, "Problemas na descompactação dos arquivos !!!!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            } finally {
+                if (gs != null) gs.Close();
+                if (fs2 != null) fs2.Close();
+                if (fs != null) fs.Close();
             }
         }
 
         private void descompacta_modo2(String filePath, String fileName) {
             try {
-                using (ZipFile zip = ZipFile.Read(fileName)) {
+                using (ZipFile zip = ZipFile.Read(AppDomain.CurrentDomain.BaseDirectory.ToString() + fileName)) {
                     zip.ExtractAll(filePath, ExtractExistingFileAction.OverwriteSilently);
                 }
 
