@@ -38,6 +38,9 @@ namespace Monitoracao_nfe.Tests
                 thread_ui = new Thread(() =>
                 {
                     SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    // ponteiro num canto fora das janelas: no Mono o timer de hover é um só para todas as threads, e a caixa de
+                    // mensagem que um BackgroundWorker abre sob o ponteiro o liga e desliga junto com a thread da janela
+                    Cursor.Position = new System.Drawing.Point(Screen.PrimaryScreen.Bounds.Right - 1, Screen.PrimaryScreen.Bounds.Bottom - 1);
                     foreach (Action a in fila.GetConsumingEnumerable()) a();
                 }) { IsBackground = true };
                 thread_ui.SetApartmentState(ApartmentState.STA);
@@ -62,7 +65,10 @@ namespace Monitoracao_nfe.Tests
                     finally
                     {
                         // a verificação de atualização de uma janela não pode correr junto com a da próxima
-                        if (j.form != null) j.Espera(() => !j.C<System.ComponentModel.BackgroundWorker>("backgroundWorker_update").IsBusy, 60);
+                        // e nenhum trabalho de uma janela (ainda que o teste falhe) corre junto com o próximo teste
+                        if (j.form != null)
+                            foreach (string w in new[] { "backgroundWorker_update", "backgroundWorker1", "backgroundWorker2" })
+                                j.Espera(() => !j.C<System.ComponentModel.BackgroundWorker>(w).IsBusy, 60);
                         j.vigia.Stop();
                         j.vigia_roteiros.Stop();
                         if (j.form != null) j.form.Dispose();

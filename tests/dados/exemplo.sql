@@ -1,6 +1,6 @@
 -- Dados de exemplo: uma empresa (CNPJ 11222333000181, SP, homologação, série 1) e suas notas a transmitir:
 -- 1 e 2 normais, 3 quebra o esquema (sem natOp), 4 em contingência (tpEmis 6).
-DELETE FROM atividade_economica; DELETE FROM empresa_parametro; DELETE FROM diversos_enderecos; DELETE FROM diversos;
+TRUNCATE atividade_economica; DELETE FROM empresa_parametro; DELETE FROM diversos_enderecos; DELETE FROM diversos;
 INSERT INTO diversos VALUES (1, 'EMPRESA TESTE LTDA', '11222333000181');
 INSERT INTO empresa_parametro VALUES (1, 47, 1, NULL, true), (1, 33, 0, '1', true), (1, 3, 0, NULL, false);
 INSERT INTO diversos_enderecos VALUES (1, 1, 'SP');
