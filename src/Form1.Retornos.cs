@@ -115,7 +115,7 @@ namespace Monitoracao_nfe {
                                 estrutura_retorno += "</infProt>";
                                 estrutura_retorno += "</protNFe>";
 
-                                montaXLM_enviados_protocolo(ds.Tables["infProt"].Rows[y]["chNFe"].ToString(), false, ds.Tables["infProt"].Rows[y]["dhRecbto"].ToString().Trim());
+                                montaXML_enviados_protocolo(ds.Tables["infProt"].Rows[y]["chNFe"].ToString(), false, ds.Tables["infProt"].Rows[y]["dhRecbto"].ToString().Trim());
 
                             }
 
@@ -133,7 +133,7 @@ namespace Monitoracao_nfe {
 
             return valido;
         }
-        private void montaXLM_enviados_protocolo(string chave_, bool cancelamento, string data_hora_autorizacao) {
+        private void montaXML_enviados_protocolo(string chave_, bool cancelamento, string data_hora_autorizacao) {
             int nota = 0;
             if (cancelamento)
                 nota = Convert.ToInt32(chave_);
@@ -246,7 +246,7 @@ namespace Monitoracao_nfe {
                     limpa_campos_cancelamento();
                     MessageBox.Show(ds.Tables["infCanc"].Rows[0]["xMotivo"].ToString(), "Erro !!!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 } else {
-                    montaXLM_enviados_protocolo(label_cancelamento_numero_nota.Text.Trim(), true, "");
+                    montaXML_enviados_protocolo(label_cancelamento_numero_nota.Text.Trim(), true, "");
                     MessageBox.Show(ds.Tables["infCanc"].Rows[0]["xMotivo"].ToString().Trim());
                 }
             }

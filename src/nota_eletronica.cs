@@ -280,8 +280,8 @@ namespace Monitoracao_nfe
         public void GerarLote(string string_xml, int numero_lote)
         {
             int eInicio = string_xml.IndexOf("<NFe");
-            int eFimanho = string_xml.Length - eInicio;
-            string xml_dados_info = string_xml.Substring(eInicio, eFimanho);
+            int eTamanho = string_xml.Length - eInicio;
+            string xml_dados_info = string_xml.Substring(eInicio, eTamanho);
 
             string xml_final = string.Empty;
 
@@ -637,13 +637,13 @@ namespace Monitoracao_nfe
             }
         }
 
-        public void inutilizacao(string chave_, string serie_, string nota_inicial, string nota_final, string justificativa_, string cnjp)
+        public void inutilizacao(string chave_, string serie_, string nota_inicial, string nota_final, string justificativa_, string cnpj)
         {
             DateTime dDtInutilizacao = System.DateTime.Now;
 
             chave_ = "ID" + chave_.Trim();
 
-            vXmlNfeDadosMsg = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><inutNFe xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"" + cVersaoDados + "\"><infInut Id=\"" + chave_.Trim() + "\"><tpAmb>" + vAmbiente.ToString() + "</tpAmb><xServ>INUTILIZAR</xServ><cUF>" + vUF.ToString().Trim() + "</cUF><ano>" + dDtInutilizacao.ToString("yy").Trim() + "</ano><CNPJ>" + cnjp + "</CNPJ><mod>" + xModelo + "</mod><serie>" + Convert.ToInt32(serie_).ToString().Trim() + "</serie><nNFIni>" + Convert.ToInt32(nota_inicial).ToString().Trim() + "</nNFIni><nNFFin>" + Convert.ToInt32(nota_final).ToString().Trim() + "</nNFFin><xJust>" + System.Security.SecurityElement.Escape(justificativa_.Trim()) + "</xJust></infInut></inutNFe>";
+            vXmlNfeDadosMsg = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><inutNFe xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"" + cVersaoDados + "\"><infInut Id=\"" + chave_.Trim() + "\"><tpAmb>" + vAmbiente.ToString() + "</tpAmb><xServ>INUTILIZAR</xServ><cUF>" + vUF.ToString().Trim() + "</cUF><ano>" + dDtInutilizacao.ToString("yy").Trim() + "</ano><CNPJ>" + cnpj + "</CNPJ><mod>" + xModelo + "</mod><serie>" + Convert.ToInt32(serie_).ToString().Trim() + "</serie><nNFIni>" + Convert.ToInt32(nota_inicial).ToString().Trim() + "</nNFIni><nNFFin>" + Convert.ToInt32(nota_final).ToString().Trim() + "</nNFFin><xJust>" + System.Security.SecurityElement.Escape(justificativa_.Trim()) + "</xJust></infInut></inutNFe>";
 
             string ret = RotinaAssinatura(vXmlNfeDadosMsg, oCertificado, "infInut");
 
@@ -896,9 +896,9 @@ namespace Monitoracao_nfe
 
                             // Create a reference to be signed.
                             Reference reference = new Reference();
-                            XmlAttributeCollection Uri = doc.GetElementsByTagName(pUri).Item(0).Attributes;
+                            XmlAttributeCollection atributos = doc.GetElementsByTagName(pUri).Item(0).Attributes;
 
-                            foreach (XmlAttribute atributo in Uri)
+                            foreach (XmlAttribute atributo in atributos)
                             {
                                 if (atributo.Name == "Id")
                                 {
