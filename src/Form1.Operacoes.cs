@@ -490,9 +490,9 @@ namespace Monitoracao_nfe
             if (nf_e.nRetornoTipoArq >= 1 && nf_e.nRetornoTipoArq <= 7)
             {
                 if (nf_e.cVersaoDados == "3.10")
-                    critica = nf_e.ValidarXML(XML_, System.AppDomain.CurrentDomain.BaseDirectory.ToString() + @"nota_eletronica\schemas3\" + nf_e.cArquivoSchema);
+                    critica = nf_e.ValidarXML(XML_, System.AppDomain.CurrentDomain.BaseDirectory + @"nota_eletronica\schemas3\" + nf_e.cArquivoSchema);
                 else
-                    critica = nf_e.ValidarXML(XML_, System.AppDomain.CurrentDomain.BaseDirectory.ToString() + @"nota_eletronica\schemas4\" + nf_e.cArquivoSchema);
+                    critica = nf_e.ValidarXML(XML_, System.AppDomain.CurrentDomain.BaseDirectory + @"nota_eletronica\schemas4\" + nf_e.cArquivoSchema);
 
                 if (string.IsNullOrEmpty(critica))
                     ret = true;
@@ -517,10 +517,10 @@ namespace Monitoracao_nfe
             nf_e.utilizar_ssl = ckSSL.Checked;
             if (nf_e.SelecionarCertificado())
             {                
-                Monitoracao_nfe.Properties.Settings.Default["certificado_nfe"] = nf_e.oCertificado.Subject.ToString();
+                Monitoracao_nfe.Properties.Settings.Default["certificado_nfe"] = nf_e.oCertificado.Subject;
                 Monitoracao_nfe.Properties.Settings.Default.Save();
                 txt_certificado.Text = "[Sujeito]";
-                txt_certificado.Text += System.Environment.NewLine + nf_e.oCertificado.Subject.ToString();
+                txt_certificado.Text += System.Environment.NewLine + nf_e.oCertificado.Subject;
                 txt_certificado.Text += System.Environment.NewLine;
                 txt_certificado.Text += System.Environment.NewLine;
                 txt_certificado.Text += "[Validade]";
@@ -536,7 +536,7 @@ namespace Monitoracao_nfe
             {
                 X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
                 store.Open(OpenFlags.OpenExistingOnly);
-                X509Certificate2Collection collection = (X509Certificate2Collection)store.Certificates;
+                X509Certificate2Collection collection = store.Certificates;
                 X509Certificate2Collection collection1 = collection.Find(X509FindType.FindBySubjectDistinguishedName, Monitoracao_nfe.Properties.Settings.Default["certificado_nfe"].ToString().Trim(), false);
                 if (collection1.Count == 0)
                 { }
@@ -544,7 +544,7 @@ namespace Monitoracao_nfe
                 {
                     nf_e.oCertificado = collection1[0];
                     txt_certificado.Text = "[Sujeito]";
-                    txt_certificado.Text += System.Environment.NewLine + nf_e.oCertificado.Subject.ToString();
+                    txt_certificado.Text += System.Environment.NewLine + nf_e.oCertificado.Subject;
                     txt_certificado.Text += System.Environment.NewLine;
                     txt_certificado.Text += System.Environment.NewLine;
                     txt_certificado.Text += "[Validade]";

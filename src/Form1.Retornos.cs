@@ -138,7 +138,7 @@ namespace Monitoracao_nfe {
             if (cancelamento)
                 nota = Convert.ToInt32(chave_);
             else
-                nota = Convert.ToInt32(chave_.ToString().Substring(25, 9));
+                nota = Convert.ToInt32(chave_.Substring(25, 9));
 
             bool controle = false;
             XmlDocument xml_protocolo = new XmlDocument();
@@ -397,27 +397,27 @@ namespace Monitoracao_nfe {
             }
         }
         private void backgroundWorker_update_DoWork(object sender, DoWorkEventArgs e) {
-            Download(AppDomain.CurrentDomain.BaseDirectory.ToString() + "atualizacao\\", "Monitoracao_nfe.exe.ZIP");
-            descompacta(AppDomain.CurrentDomain.BaseDirectory.ToString() + "atualizacao\\", "Monitoracao_nfe.exe.ZIP");
+            Download(AppDomain.CurrentDomain.BaseDirectory + "atualizacao\\", "Monitoracao_nfe.exe.ZIP");
+            descompacta(AppDomain.CurrentDomain.BaseDirectory + "atualizacao\\", "Monitoracao_nfe.exe.ZIP");
 
-            if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory.ToString() + @"Ionic.Zip.dll"))
-                Download(AppDomain.CurrentDomain.BaseDirectory.ToString()+"/", "Ionic.Zip.dll");
+            if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + @"Ionic.Zip.dll"))
+                Download(AppDomain.CurrentDomain.BaseDirectory+"/", "Ionic.Zip.dll");
 
-            Download(AppDomain.CurrentDomain.BaseDirectory.ToString()+"/nota_eletronica/", "schemas3.zip");
-            descompacta_modo2(AppDomain.CurrentDomain.BaseDirectory.ToString()+"/nota_eletronica/", "nota_eletronica/schemas3.zip");
+            Download(AppDomain.CurrentDomain.BaseDirectory+"/nota_eletronica/", "schemas3.zip");
+            descompacta_modo2(AppDomain.CurrentDomain.BaseDirectory+"/nota_eletronica/", "nota_eletronica/schemas3.zip");
 
-            if (!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory.ToString()+"/nota_eletronica/schemas4")) {
-                Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/nota_eletronica/schemas4");
+            if (!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory+"/nota_eletronica/schemas4")) {
+                Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + @"/nota_eletronica/schemas4");
             }
 
-            Download(AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/nota_eletronica/schemas4", "schemas4.zip");
-            descompacta_modo2(AppDomain.CurrentDomain.BaseDirectory.ToString() + "/nota_eletronica", "nota_eletronica/schemas4/schemas4.zip");
+            Download(AppDomain.CurrentDomain.BaseDirectory + @"/nota_eletronica/schemas4", "schemas4.zip");
+            descompacta_modo2(AppDomain.CurrentDomain.BaseDirectory + "/nota_eletronica", "nota_eletronica/schemas4/schemas4.zip");
 
-            Download(AppDomain.CurrentDomain.BaseDirectory.ToString() + "atualizacao\\", "NpgSql4.zip");
-            descompacta_modo2(AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/atualizacao/", @"atualizacao/NpgSql4.zip");
+            Download(AppDomain.CurrentDomain.BaseDirectory + "atualizacao\\", "NpgSql4.zip");
+            descompacta_modo2(AppDomain.CurrentDomain.BaseDirectory + @"/atualizacao/", @"atualizacao/NpgSql4.zip");
 
-            Download(AppDomain.CurrentDomain.BaseDirectory.ToString(), "IniciandoMNFe.zip");
-            descompacta_modo2(AppDomain.CurrentDomain.BaseDirectory.ToString(), "IniciandoMNFe.zip");
+            Download(AppDomain.CurrentDomain.BaseDirectory, "IniciandoMNFe.zip");
+            descompacta_modo2(AppDomain.CurrentDomain.BaseDirectory, "IniciandoMNFe.zip");
         }
 
         private void Download(string filePath, string fileName) {
@@ -474,12 +474,12 @@ namespace Monitoracao_nfe {
 
         private void descompacta_modo2(String filePath, String fileName) {
             try {
-                using (ZipFile zip = ZipFile.Read(AppDomain.CurrentDomain.BaseDirectory.ToString() + fileName)) {
+                using (ZipFile zip = ZipFile.Read(AppDomain.CurrentDomain.BaseDirectory + fileName)) {
                     zip.ExtractAll(filePath, ExtractExistingFileAction.OverwriteSilently);
                 }
 
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory.ToString()+fileName))
-                    File.Delete(AppDomain.CurrentDomain.BaseDirectory.ToString() + fileName);
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory+fileName))
+                    File.Delete(AppDomain.CurrentDomain.BaseDirectory + fileName);
 
             }
             catch (System.Exception ex1) {

@@ -217,9 +217,9 @@ namespace Monitoracao_nfe
         {
             try
             {
-                if (System.IO.Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"atualizacao\")))
-                    System.IO.Directory.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"atualizacao\"), true);
-                System.IO.Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"atualizacao\"));
+                if (System.IO.Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"atualizacao\")))
+                    System.IO.Directory.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"atualizacao\"), true);
+                System.IO.Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"atualizacao\"));
             }
             catch
             { }

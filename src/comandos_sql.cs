@@ -194,7 +194,7 @@ namespace Monitoracao_nfe
                 }
 
                 SegurancaAutenticadaWelnozoNet segur = new SegurancaAutenticadaWelnozoNet();
-                segur.Senha = "SENHA_PLACEHOLDER".ToString();
+                segur.Senha = "SENHA_PLACEHOLDER";
 
                 conecta.SegurancaAutenticadaWelnozoNetValue = segur;
                 conecta.Timeout = 20000;

@@ -40,11 +40,11 @@ public class comandos_sql
             }
             catch (NpgsqlException ex)
             {
-                throw new Exception("ERRO BANCO DE DADOS: " + ex.Message.ToString());
+                throw new Exception("ERRO BANCO DE DADOS: " + ex.Message);
             }
             catch (Exception e)
             {
-                throw new Exception("ERRO RUNTIME: " + e.Message.ToString());
+                throw new Exception("ERRO RUNTIME: " + e.Message);
             }
             finally
             {
@@ -75,11 +75,11 @@ public class comandos_sql
             }
             catch (NpgsqlException ex)
             {
-                throw new Exception("ERRO BANCO DE DADOS: " + ex.Message.ToString());
+                throw new Exception("ERRO BANCO DE DADOS: " + ex.Message);
             }
             catch (Exception e)
             {
-                throw new Exception("ERRO RUNTIME: " + e.Message.ToString());
+                throw new Exception("ERRO RUNTIME: " + e.Message);
             }
             finally
             {
@@ -113,11 +113,11 @@ public class comandos_sql
             }
             catch (NpgsqlException ex)
             {
-                throw new Exception("ERRO BANCO DE DADOS: " + ex.Message.ToString());
+                throw new Exception("ERRO BANCO DE DADOS: " + ex.Message);
             }
             catch (Exception e)
             {
-                throw new Exception("ERRO RUNTIME: " + e.Message.ToString());
+                throw new Exception("ERRO RUNTIME: " + e.Message);
             }
             finally
             {
@@ -163,11 +163,11 @@ public class comandos_sql
             }
             catch (NpgsqlException ex) 
             {
-                throw new Exception("ERRO BANCO DE DADOS: " + ex.Message.ToString());
+                throw new Exception("ERRO BANCO DE DADOS: " + ex.Message);
             }
             catch (Exception e)
             {
-                throw new Exception("ERRO RUNTIME: " + e.Message.ToString());
+                throw new Exception("ERRO RUNTIME: " + e.Message);
             }
 
 

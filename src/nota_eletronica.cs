@@ -868,7 +868,7 @@ namespace Monitoracao_nfe
 
             try
             {
-                string vAlgorithm = pCertificado.GetKeyAlgorithm().ToString();
+                string vAlgorithm = pCertificado.GetKeyAlgorithm();
                 XmlDocument doc = new XmlDocument();
 
                 doc.PreserveWhitespace = false;
