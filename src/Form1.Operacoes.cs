@@ -148,10 +148,8 @@ namespace Monitoracao_nfe
 
         private void seleciona_notas_sem_critica()
         {
-            object sender = null;
-            EventArgs e = new EventArgs();
             checkBox_selecionar_todas.Checked = true;
-            checkBox_selecionar_todas_CheckedChanged(sender, e);
+            checkBox_selecionar_todas_CheckedChanged(null, EventArgs.Empty);
         }
 
         private void timer_contagem_Tick(object sender, EventArgs e)
@@ -172,8 +170,7 @@ namespace Monitoracao_nfe
             {
                 int nota_cancelamento = Convert.ToInt32(txt_cancelamento_nota.Text.Trim(new char[] { '_' }).Trim());
                 str_sql = "SELECT xml,situacao FROM atividade_economica WHERE  empresa_id=" + TableDadosEmpresa.Rows[0]["record_id"].ToString() + "  AND nota=" + nota_cancelamento.ToString();
-                System.Data.DataTable tabela_nfe = new System.Data.DataTable();
-                tabela_nfe = sql_.RetornaDataSet(str_sql).Tables[0];
+                System.Data.DataTable tabela_nfe = sql_.RetornaDataSet(str_sql).Tables[0];
                 if (tabela_nfe.Rows.Count == 0)
                 {
                     limpa_campos_cancelamento();
@@ -450,8 +447,7 @@ namespace Monitoracao_nfe
         {
             string arquivo = "";
 
-            string ret = null;
-            ret = nf_e.RotinaAssinatura(arquivoXml, nf_e.oCertificado,"infNFe");  
+            string ret = nf_e.RotinaAssinatura(arquivoXml, nf_e.oCertificado,"infNFe");  
 
             if (!string.IsNullOrEmpty(ret))
             {

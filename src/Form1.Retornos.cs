@@ -124,9 +124,7 @@ namespace Monitoracao_nfe {
                         if (label_modo_ativado.Text == "MANUAL")
                             MessageBox.Show(str_status_nota.ToString());
 
-                        object sender = null;
-                        EventArgs e = new EventArgs();
-                        btn_acessar_Click(sender, e);
+                        btn_acessar_Click(null, EventArgs.Empty);
                     }
                 }
             }
@@ -423,7 +421,6 @@ namespace Monitoracao_nfe {
         private void Download(string filePath, string fileName) {
             try {
                 System.Net.WebClient webClient = new System.Net.WebClient();
-                webClient = new System.Net.WebClient();
                 Uri endereco = new Uri(System.IO.Path.Combine(endereco_servidor, fileName));
                 webClient.Proxy = null;
                 webClient.DownloadFile(endereco, filePath + "\\" + fileName);

@@ -310,11 +310,7 @@ namespace Monitoracao_nfe
                 var toBytes1 = Encoding.UTF8.GetBytes(str__);
                 var consql_ = Convert.ToBase64String(toBytes1);
 
-                var values = new List<KeyValuePair<String, String>>();
-                values.Add(new KeyValuePair<string, string>("str_", consql_));
-
                 System.Net.Http.StringContent conteudo = new System.Net.Http.StringContent(consql_, System.Text.UTF8Encoding.UTF8, "plain/text");
-                var test1 = conteudo.ReadAsStringAsync();
 
                 var response = client.PostAsync(new Uri(URLUtilizar + "/conexao/RetornaDataset"), conteudo);
 
@@ -348,8 +344,6 @@ namespace Monitoracao_nfe
                 string consql_ = System.Web.HttpUtility.UrlEncode(string.Join(";", str_), UTF8Encoding.UTF8);
                 var toBytes1 = Encoding.UTF8.GetBytes(consql_);
                 var sql = Convert.ToBase64String(toBytes1);
-
-                var enco = "str_:" + sql;
 
                 client.DefaultRequestHeaders.Add("ApiKey", "API_KEY_PLACEHOLDER");
 

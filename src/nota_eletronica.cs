@@ -305,8 +305,7 @@ namespace Monitoracao_nfe
 
             cabec.LoadXml(vXmlNfeDadosMsg);
 
-            XmlNode xs = null;
-            xs = cabec.DocumentElement;
+            XmlNode xs = cabec.DocumentElement;
 
             vStrXmlRetorno = string.Empty;
 
@@ -838,7 +837,6 @@ namespace Monitoracao_nfe
         public bool SelecionarCertificado()
         {
             bool eRetorno;
-            X509Certificate2 certificado = new X509Certificate2();
             X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
             store.Open(OpenFlags.OpenExistingOnly);
             //Seleciona somente certificados validos do repositório
@@ -855,8 +853,7 @@ namespace Monitoracao_nfe
             }
             else
             {
-                certificado = collection3[0];
-                oCertificado = certificado;
+                oCertificado = collection3[0];
                 eRetorno = true;
             }
             return eRetorno;
@@ -934,10 +931,7 @@ namespace Monitoracao_nfe
                             // Adiciona a asinatura ao XML assinado
                             doc.DocumentElement.AppendChild(doc.ImportNode(xmlDigitalSignature, true));
 
-                            XmlDocument doc1 = new XmlDocument();
-                            doc1.PreserveWhitespace = false;
-                            doc1 = doc;
-                            eRetorno = "0" + doc1.OuterXml;
+                            eRetorno = "0" + doc.OuterXml;
                         }
                         catch (Exception)
                         {
