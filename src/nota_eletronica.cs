@@ -763,7 +763,7 @@ namespace Monitoracao_nfe
                     int nSequencial = 1;
 
                     string vXML_montado = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
-                    vXML_montado += "<envEvento xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"1.00\">";
+                    vXML_montado += "<envEvento xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"" + cVersaoDados_eventos + "\">";
                     vXML_montado += "<idLote>" + nSequencial.ToString().PadLeft(15, '0') + "</idLote>";
                     vXML_montado += vXmlNfeDadosMsg;
                     vXML_montado += "</envEvento>";
@@ -824,7 +824,7 @@ namespace Monitoracao_nfe
                     string protEvento = xdoc.DocumentElement.ChildNodes[6].OuterXml;
 
                     arquivo_digital = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
-                    arquivo_digital += "<procEventoNFe xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"1.00\">";
+                    arquivo_digital += "<procEventoNFe xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"" + cVersaoDados_eventos + "\">";
                     arquivo_digital += xml_evento;
                     arquivo_digital += protEvento;
                     arquivo_digital += "</procEventoNFe>";
