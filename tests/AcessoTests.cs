@@ -7,7 +7,7 @@ namespace Monitoracao_nfe.Tests
     public class AcessoTests
     {
         [Fact]
-        public void J0_abre_a_janela_com_o_painel_de_acesso()
+        public void abre_a_janela_com_o_painel_de_acesso()
         {
             Janela.Executa(j =>
             {
@@ -18,7 +18,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J11_senha_e_dialogo_de_autorizacao()
+        public void senha_e_dialogo_de_autorizacao()
         {
             Janela.Executa(j =>
             {
@@ -66,7 +66,7 @@ namespace Monitoracao_nfe.Tests
     public class AcessoEmpresaTests
     {
         [Fact]
-        public void J1_acessa_a_empresa_lista_notas_e_recibos()
+        public void acessa_a_empresa_lista_notas_e_recibos()
         {
             Janela.Executa(j =>
             {
@@ -102,7 +102,7 @@ namespace Monitoracao_nfe.Tests
     public class SelecaoTests
     {
         [Fact]
-        public void J2_seleciona_so_as_notas_sem_critica_e_recusa_a_criticada()
+        public void seleciona_so_as_notas_sem_critica_e_recusa_a_criticada()
         {
             Janela.Executa(j =>
             {
@@ -126,7 +126,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J1_recusa_id_vazio_nao_autorizado_e_empresa_desconhecida()
+        public void recusa_id_vazio_nao_autorizado_e_empresa_desconhecida()
         {
             Janela.Executa(j =>
             {
@@ -140,7 +140,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J14_atualizar_le_a_empresa_de_novo()
+        public void atualizar_le_a_empresa_de_novo()
         {
             Janela.Executa(j =>
             {

@@ -19,7 +19,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J12_atualizacao_baixa_e_descompacta_ao_lado_do_programa()
+        public void atualizacao_baixa_e_descompacta_ao_lado_do_programa()
         {
             File.Delete(Base("atualizacao/Monitoracao_nfe.exe"));
             if (Directory.Exists(Base("nota_eletronica/schemas3"))) Directory.Delete(Base("nota_eletronica/schemas3"), true);
@@ -68,7 +68,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J7_escolhe_o_certificado()
+        public void escolhe_o_certificado()
         {
             Janela.Executa(j =>
             {

@@ -44,7 +44,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J5_cancela_nota_autorizada()
+        public void cancela_nota_autorizada()
         {
             Janela.Executa(j =>
             {
@@ -78,7 +78,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J5_recusa_numero_vazio_desconhecido_e_nota_em_outra_situacao()
+        public void recusa_numero_vazio_desconhecido_e_nota_em_outra_situacao()
         {
             Janela.Executa(j =>
             {
@@ -94,7 +94,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J10_fuso_horario_salvo_e_usado_no_evento()
+        public void fuso_horario_salvo_e_usado_no_evento()
         {
             Janela.Executa(j =>
             {
@@ -134,7 +134,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J6_inutiliza_faixa()
+        public void inutiliza_faixa()
         {
             Janela.Executa(j =>
             {
@@ -165,7 +165,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J6_rejeicao_e_recusas_da_faixa()
+        public void rejeicao_e_recusas_da_faixa()
         {
             Janela.Executa(j =>
             {
@@ -207,7 +207,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J15_inutilizacao_estorna_o_pedido()
+        public void inutilizacao_estorna_o_pedido()
         {
             Janela.Executa(j =>
             {
@@ -228,7 +228,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J15_titulo_ja_baixado_avisa_e_mantem_titulos()
+        public void titulo_ja_baixado_avisa_e_mantem_titulos()
         {
             Janela.Executa(j =>
             {

@@ -13,7 +13,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J8_status_da_sefaz_pelo_icone()
+        public void status_da_sefaz_pelo_icone()
         {
             Janela.Executa(j =>
             {
@@ -32,7 +32,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J13_minimizar_esconde_e_o_clique_no_icone_da_bandeja_mostra()
+        public void minimizar_esconde_e_o_clique_no_icone_da_bandeja_mostra()
         {
             // minimizar pede um gerenciador de janelas; o openbox entra só neste teste
             var wm = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("openbox") { UseShellExecute = false, RedirectStandardError = true });
@@ -52,7 +52,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J9_modo_automatico_salva_minutos_conta_e_transmite_no_tick()
+        public void modo_automatico_salva_minutos_conta_e_transmite_no_tick()
         {
             Janela.Executa(j =>
             {

@@ -18,7 +18,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J3_uma_nota_autorizada_na_hora()
+        public void uma_nota_autorizada_na_hora()
         {
             Janela.Executa(j =>
             {
@@ -44,7 +44,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J3_lote_com_recibo_rejeicao_e_duplicidade()
+        public void lote_com_recibo_rejeicao_e_duplicidade()
         {
             Janela.Executa(j =>
             {
@@ -68,7 +68,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J4_consulta_recibo_pendente()
+        public void consulta_recibo_pendente()
         {
             Janela.Executa(j =>
             {
@@ -111,7 +111,7 @@ namespace Monitoracao_nfe.Tests
         }
 
         [Fact]
-        public void J3_recusa_lote_vazio_e_lote_misto()
+        public void recusa_lote_vazio_e_lote_misto()
         {
             Janela.Executa(j =>
             {
